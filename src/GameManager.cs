@@ -168,6 +168,7 @@ public class GameManager : MonoSingleton<GameManager> {
 		if (fromRestart) {
 			yield return new WaitForSeconds (1);
 		}
+		currentGameState = GameState.INGAME;
 		this.DispatchGlobalEvent ("EVENT_PLAY");
 
 		yield return 0;

@@ -35,7 +35,7 @@ public class MissileWarning : MonoBehaviour
         // For example, FOV 60 gives 35/60 + 0.36 ≈ 0.94. Any FOV up to about 54.7 clamps to full
         // size.
         transform.localScale = Vector3.one * Mathf.Clamp01(35 / Camera.main.fieldOfView + offset);
-        if (VertexManager.instance.vertices.Count > VertexManager.instance.currentIndex)
+        if (VertexManager.instance.currentIndex > 0 && VertexManager.instance.vertices.Count > VertexManager.instance.currentIndex + 1)
         {
             // FIXEDPOS picks the previous vertex. Both segments use the player's ratio, so the
             // arrow sits on the trailing segment and points toward the current one.

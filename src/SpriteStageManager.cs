@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections;
-using Com.GalviliaCode.Util.Events.GalviliaEvents;
+using Com.EpixCode.Util.Events.EpixEvents;
 using Utilities;
 
 public class SpriteStageManager : MonoBehaviour

@@ -19,7 +19,7 @@ public class StageManager : Utilities.EMonoBehaviour {
 
 	TerrainDisplayer terrainDisplayer;
 	public MissileLauncher missileLauncher;
-	private bool triggerOnce = true;
+	private bool triggerOnce = false;
 	private bool triggerOnceMissile = true;
 
 
@@ -37,6 +37,7 @@ public class StageManager : Utilities.EMonoBehaviour {
 		}
 
 		stageSpecs = new StageSpecs (terrainDisplayer);
+		OnChangeStage += new MissileSpecs (missileLauncher).SetMissileLauncherSpecs;
 
 		// Portrait and landscape menus each have their own stage slider; the one matching the
 		// screen shape picks the starting stage.
@@ -59,7 +60,8 @@ public class StageManager : Utilities.EMonoBehaviour {
 			UIManager.instance.progress_Bar.fillAmount = terrainDisplayer.PrefabManager.progress;
 
 			// A zero fill marks the start of a new stage; triggerOnce stops the stage number from
-			// rising on every frame the bar stays at zero.
+			// rising on every frame the bar stays at zero. It starts false, so the stage chosen in
+			// the menu runs first, and ShowNewWorld arms it.
 			if (UIManager.instance.progress_Bar.fillAmount == 0 && triggerOnce) {
 				triggerOnce = false;
 				_currentStageNumber += 1;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Com.GalviliaCode.Util.Events.GalviliaEvents;
+using Com.EpixCode.Util.Events.EpixEvents;
 using Utilities;
 
 public class VerticalRandomPanningLoop : EMonoBehaviour 
