@@ -6,6 +6,13 @@ public class CachedStageStats {
 
 	public float Fuel;
 
+	/// <summary>
+	/// Reads the saved difficulty, so its stats are the active ones from the start.
+	/// </summary>
+	private CachedStageStats () {
+		GameMode.getInstance.CheckDifficulty ();
+	}
+
 	public static CachedStageStats getInstance {
 		get {
 			if (_instance == null) {
@@ -16,7 +23,8 @@ public class CachedStageStats {
 	}
 
 	/// <summary>
-	/// Does nothing: calling it through getInstance makes sure the instance exists.
+	/// Does nothing: calling it through getInstance makes sure the instance exists, and so that the
+	/// saved difficulty is active.
 	/// </summary>
 	public void JustCalledInstance () {
 	}
