@@ -13,7 +13,7 @@ public class TerrainDisplayer : MonoBehaviour {
 	public PrefabManager PrefabManager;
 
 	public float vertexSpacing = 10;
-	public int keyVertexInterval = 10;
+	public int keyVertexInterval = 50;
 	public int verticesPerPiece = 50;
 	public int verticesAhead = 150;
 	public int piecesBehind = 2;
