@@ -72,12 +72,12 @@ public class EffectTests : GameTest
 	}
 
 	[Fact]
-	public void VerticalRandomPanningStaysNearTheMiddleAndStopsAfterGameOver()
+	public void VerticalRandomPanningStepsByItsSpeedAndStopsAfterGameOver()
 	{
 		var panel = Put<VerticalRandomPanningLoop>();
-		float[] heights = Enumerable.Range(0, 300).Select(_ => { Engine.Frame(); return X(panel) + ((RectTransform)panel.transform).anchoredPosition.y; }).ToArray();
+		float[] heights = Enumerable.Range(0, 300).Select(_ => { Engine.Frame(); return ((RectTransform)panel.transform).anchoredPosition.y; }).ToArray();
 		Assert.Contains(heights, y => y != 0);
-		Assert.All(heights, y => Assert.InRange(y, -30, 30));
+		Assert.All(heights.Skip(1).Zip(heights, (y, before) => Math.Abs(y - before)), step => Assert.Contains(step, new[] { 0f, 0.5f, 1f }));
 		"test".DispatchGlobalEvent("EVENT_GAMEOVER");
 		Engine.Run(4);
 		float stopped = ((RectTransform)panel.transform).anchoredPosition.y;

@@ -10,6 +10,7 @@ public abstract class GameTest
 	protected GameTest(int stageReached = 0)
 	{
 		Engine.Reset();
+		UnityEngine.Random.InitState(7);
 		// A new start: the game's lazily made singletons are made again.
 		foreach (var (type, field) in new[] { (typeof(GameMode), "instance"), (typeof(CachedStageStats), "_instance"), (typeof(static_audiomanager), "_instance") })
 			type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
