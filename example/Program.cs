@@ -21,7 +21,11 @@ public static class Program
 		Start();
 		Console.WriteLine(Help);
 		string line;
-		while ((line = Console.ReadLine()) != null && Run(line)) { }
+		while ((line = Console.ReadLine()) != null)
+		{
+			try { if (!Run(line)) break; }
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine(Help); }
+		}
 		Engine.Quit();
 	}
 
