@@ -19,6 +19,8 @@ public static class Program
 	{
 		PlayerPrefs.Load(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		Start();
+		// Taps start once the loading cover, which lies over every button, is gone.
+		while (UIManager.instance.loadingCover.activeSelf) Engine.Frame();
 		Console.WriteLine(Help);
 		string line;
 		while ((line = Console.ReadLine()) != null)

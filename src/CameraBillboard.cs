@@ -47,7 +47,7 @@ public class CameraBillboard : EMonoBehaviour {
                 q.eulerAngles = cacheRot;
                 
                 //and then set your object's rotation to it
-                transform.rotation = Quaternion.Inverse(q);
+                transform.rotation = q;
             }
     }
 }

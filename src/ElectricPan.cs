@@ -47,9 +47,10 @@ public class ElectricPan : MonoBehaviour
 
 		// A travelSpeed of 2 gives one full rise in half a second; Vector3.Lerp clamps, so the
 		// particle stays at the top while ticker is at or above 1.
+		float previous = ticker;
 		ticker += Time.deltaTime * travelSpeed;
 
-		if(ticker >= 1f)
+		if(previous < 1f && ticker >= 1f)
 			StartCoroutine(DelayTickerCoroutine(delayTime));	// once the particle has reached the end position, give delay in Coroutine
 
 		electricChild.position = Vector3.Lerp(travelFrom, travelTo, ticker);

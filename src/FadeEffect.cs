@@ -50,10 +50,10 @@ public class FadeEffect : MonoBehaviour
 		{
 			if((transform.position - camT.position).sqrMagnitude < lookAtRange * lookAtRange)
 			{
-				// flip is +1 or -1 and reverses when ticker leaves the initialValue..finalValue
-				// band, giving a back-and-forth fade.
+				// flip is +1 or -1 and reverses when ticker leaves the 0..1 band, giving a
+				// back-and-forth fade between initialValue and finalValue.
 				ticker += (Time.deltaTime * speed) * flip;
-				if(ticker > finalValue || ticker < initialValue)
+				if(ticker > 1f || ticker < 0f)
 				{
 					flip *= -1;
 					ticker = Mathf.Clamp(ticker, 0f, 1f);

@@ -62,7 +62,7 @@ public class MeshBending : MonoBehaviour
 		verticies[0] = new Vector3(verticies[0].x,  Mathf.Abs(sinAxis), cosAxis);
 
 		// The third vertex gets the two values swapped, with y inverted.
-		verticies[2] = new Vector3(verticies[0].x, -Mathf.Abs(cosAxis), sinAxis);
+		verticies[2] = new Vector3(verticies[2].x, -Mathf.Abs(cosAxis), sinAxis);
 
 		// Vertices must be assigned back, because the vertices property returns a copy.
 		meshFilter.sharedMesh.vertices = verticies;

@@ -104,17 +104,16 @@ public class EffectTests : GameTest
 	[Fact]
 	public void AlphaEffectsFadeWithinTheirBoundsAndKeepTheColour()
 	{
-		var fade = Put<FadeEffect>(f => f.delay = 0.5f, typeof(SpriteRenderer));
+		var fade = Put<FadeEffect>(f => { f.delay = 0.5f; f.initialValue = 0.2f; f.finalValue = 0.9f; }, typeof(SpriteRenderer));
 		var random = Put<RandomAlpha>(r => { r.minAlphaValue = 0.2f; r.maxAlphaValue = 0.8f; r.speed = 5; }, typeof(SpriteRenderer));
 		var pulse = Put<RandomFadeEffect>(r => r.GetComponent<SpriteRenderer>().color = new Color(1, 0.5f, 0.25f, 0.6f), typeof(SpriteRenderer));
 		Engine.Run(0.4f);
 		Assert.Equal(0, fade.GetComponent<SpriteRenderer>().color.a);
-		Engine.Run(0.6f);
-		Assert.InRange(fade.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f);
-		Engine.Run(0.7f);
-		float down = fade.GetComponent<SpriteRenderer>().color.a;
-		Engine.Run(0.2f);
-		Assert.True(fade.GetComponent<SpriteRenderer>().color.a < down);
+		float[] faded = Enumerable.Range(0, 84).Select(_ => { Engine.Frame(); return fade.GetComponent<SpriteRenderer>().color.a; }).ToArray();
+		Assert.InRange(faded[35], 0.5f, 0.6f);
+		Assert.All(faded.Skip(8), a => Assert.InRange(a, 0.2f, 0.9001f));
+		Assert.InRange(faded.Max(), 0.89f, 0.9001f);
+		Assert.True(faded[83] < faded[72]);
 		float[] alphas = Enumerable.Range(0, 180).Select(_ => { Engine.Frame(); return random.GetComponent<SpriteRenderer>().color.a; }).ToArray();
 		Assert.All(alphas, a => Assert.InRange(a, 0.2f, 1f));
 		Assert.Contains(alphas, a => a < 0.35f);
@@ -130,23 +129,29 @@ public class EffectTests : GameTest
 	public void TransformEffectsScaleAndTurnAsStated()
 	{
 		var flicker = Put<FlickeringScale>(f => f.scaleType = FlickeringScale.ScaleType.Y);
-		var near = Put<CameraBillboard>(b => b.transform.position = new Vector3(10, 5, 0));
+		var near = Put<CameraBillboard>(b => b.transform.position = new Vector3(20, 3, 20));
+		var side = Put<CameraBillboard>(b => b.transform.position = new Vector3(-25, -2, 10));
 		var far = Put<CameraBillboard>(b => b.transform.position = new Vector3(3000, 0, 0));
 		float[] heights = Enumerable.Range(0, 120).Select(_ => { Engine.Frame(); return flicker.transform.localScale.y; }).ToArray();
 		Assert.All(heights, h => Assert.InRange(h, 1.5f, 2f));
 		Assert.Equal(1, flicker.transform.localScale.x);
-		Assert.Equal(0, near.transform.rotation.eulerAngles.x, 3);
-		Assert.NotEqual(0, near.transform.rotation.eulerAngles.y, 3);
+		Assert.Equal((0, 225), (near.transform.rotation.eulerAngles.x, Math.Round(near.transform.rotation.eulerAngles.y, 3)));
+		Assert.Equal(90 + Math.Atan2(10, 25) * 180 / Math.PI, side.transform.rotation.eulerAngles.y, 3);
 		Assert.Equal(Vector3.zero, far.transform.rotation.eulerAngles);
 
-		var electric = Put<ElectricPan>(e => { e.travelHeight = 10; e.travelSpeed = 2; e.delayTime = 2; Child(e, "ElectricParticle"); });
+		var electric = Put<ElectricPan>(e => { e.travelHeight = 10; e.travelSpeed = 4; e.delayTime = 1; Child(e, "ElectricParticle"); });
 		Transform particle = electric.transform.FindChild("ElectricParticle");
-		Engine.Run(0.25f);
+		Engine.Run(0.125f);
 		Assert.InRange(particle.position.y, 4, 6);
-		Engine.Run(0.3f);
-		Assert.Equal(10, particle.position.y);
-		Engine.Run(1.1f);
+		Engine.Run(0.575f);
+		Assert.Equal((10f, true), (particle.position.y, particle.gameObject.activeSelf));
+		Engine.Run(0.5f);
 		Assert.False(particle.gameObject.activeSelf);
+		Engine.Run(0.1f);
+		Assert.True(particle.gameObject.activeSelf);
+		Assert.InRange(particle.position.y, 1, 3);
+		Engine.Run(0.25f);
+		Assert.Equal(10, particle.position.y);
 
 		var triangles = Ui._triangularPanel_PR;
 		GameManager.instance.StartCoroutine(IngameUiMovement.getInstance.MoveBoost());
@@ -175,9 +180,14 @@ public class EffectTests : GameTest
 		Do("stage 7");
 		var spinner = Put<Rotating>(r => r.yAxis = true);
 		var penta = Put<Rotating>(r => { r.yAxis = true; r.gameObject.name = "BlockerPenta"; });
+		// One degree per 0.02 s physics step of scaled time, as in the winner's slow-down.
 		Engine.Run(1);
-		Assert.Contains(Math.Round(spinner.transform.eulerAngles.y), new double[] { 60, 300 });
-		Assert.Contains(Math.Round(penta.transform.eulerAngles.y), new double[] { 30, 330 });
+		Time.timeScale = 0.5f;
+		Engine.Run(1);
+		Time.timeScale = 0;
+		Engine.Run(1);
+		Assert.Contains(Math.Round(spinner.transform.eulerAngles.y), new double[] { 75, 285 });
+		Assert.Contains(Math.Round(penta.transform.eulerAngles.y, 1), new double[] { 37.5, 322.5 });
 		Do("stage 8");
 		rotation.enabled = false;
 		rotation.enabled = true;
@@ -203,13 +213,14 @@ public class EffectTests : GameTest
 		Do("key A");
 		Assert.Equal("", Output(() => Engine.Run(1)));
 
-		var mesh = new Mesh { vertices = new[] { new Vector3(-1, 0, 0), new Vector3(1, 0, 0), new Vector3(-1, 1, 0), new Vector3(1, 1, 0) } };
+		var mesh = new Mesh { vertices = new[] { new Vector3(-2, 0, 0), new Vector3(1, 0, 0), new Vector3(0.5f, 1, 0), new Vector3(1, 1, 0) } };
 		var reference = new GameObject("Reference");
 		reference.transform.rotation = Quaternion.Euler(30, 0, 0);
 		Put<MeshBending>(m => { m.maxRange = 2; m.referRotation = reference.transform; m.GetComponent<MeshFilter>().sharedMesh = mesh; }, typeof(MeshFilter));
 		Output(() => Engine.Frame());
 		Vector3[] bent = mesh.vertices;
 		Assert.True(bent[0].y > 0 && bent[2].y < 0);
+		Assert.Equal((-2, 0.5f), (bent[0].x, bent[2].x));
 		Assert.Equal(new Vector3(1, 0, 0), bent[1]);
 	}
 

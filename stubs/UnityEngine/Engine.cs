@@ -14,6 +14,9 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public const float FrameTime = 1f / 60f;
+		/// <summary>Unity's default fixed timestep: FixedUpdate runs once per 0.02 s of scaled game time.</summary>
+		const float FixedStep = 0.02f;
+		static float fixedTime;
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Routine> routines = new List<Routine>();
@@ -69,7 +72,7 @@ namespace UnityEngine
 
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.live && !b.started) { b.started = true; Call(b, "Start", null); }
-			if (Time.timeScale > 0) Each("FixedUpdate");
+			for (; fixedTime + FixedStep <= Time.time; fixedTime += FixedStep) Each("FixedUpdate");
 			Each("Update");
 			Step(r => !(r.wait is WaitForEndOfFrame));
 			Each("LateUpdate");
@@ -101,7 +104,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Objects.Where(g => g.transform.parent == null)) Destroy(g);
 			objects.Clear(); behaviours.Clear(); routines.Clear(); kept.Clear(); loading.Clear();
-			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0; Time.realtimeSinceStartup = 0;
+			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0; Time.realtimeSinceStartup = 0; fixedTime = 0;
 			frameCount = 0;
 			Input.EndFrame(); Input.mouseButtonHeld = false;
 			Screen.width = 1080; Screen.height = 1920;
