@@ -1,13 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// Single instance created on first access. Plays sound effects while they are on, and holds
-/// whether music and effects are on.
+/// Single instance created on first access. Plays sound effects while they are on, and keeps
+/// whether music and effects are on in SaveData (both on at first).
 /// </summary>
 public class static_audiomanager {
+	private const string bgmKey = "BGM_ON";
+	private const string sfxKey = "SFX_ON";
 	private static static_audiomanager _instance;
-	private bool bgmOn = true;
-	private bool sfxOn = true;
+	private bool bgmOn;
+	private bool sfxOn;
+
+	private static_audiomanager () {
+		SaveData.getInstance.addBoolData (bgmKey, true);
+		SaveData.getInstance.addBoolData (sfxKey, true);
+		bgmOn = SaveData.getInstance.getBoolData (bgmKey);
+		sfxOn = SaveData.getInstance.getBoolData (sfxKey);
+	}
 
 	public static static_audiomanager getInstance {
 		get {
@@ -47,9 +56,11 @@ public class static_audiomanager {
 
 	public void setBgmOn (bool on) {
 		bgmOn = on;
+		SaveData.getInstance.setBoolData (bgmKey, on);
 	}
 
 	public void setSfxOn (bool on) {
 		sfxOn = on;
+		SaveData.getInstance.setBoolData (sfxKey, on);
 	}
 }

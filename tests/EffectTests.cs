@@ -120,7 +120,7 @@ public class EffectTests : GameTest
 		Color pulsed = pulse.GetComponent<SpriteRenderer>().color;
 		Assert.Equal(0.6f, pulsed.a);
 		Assert.Equal(pulsed.r / 2, pulsed.g, 4);
-		RenderSettings.fogColor = new Color(1, 0, 0);
+		RenderSettings.fogColor = new Color(1, 0, 0, 1);
 		Engine.Frame();
 		Assert.Equal(RenderSettings.fogColor, GameObject.Find("Directional Light").GetComponent<Light>().color);
 	}

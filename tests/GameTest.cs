@@ -9,13 +9,18 @@ public abstract class GameTest
 {
 	protected GameTest(int stageReached = 0)
 	{
-		Engine.Reset();
+		NewPlayer();
 		UnityEngine.Random.InitState(7);
-		// A new start: the game's lazily made singletons are made again.
-		foreach (var (type, field) in new[] { (typeof(GameMode), "instance"), (typeof(CachedStageStats), "_instance"), (typeof(static_audiomanager), "_instance") })
-			type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		if (stageReached > 0) PlayerPrefs.SetInt("Stage_Level_Reached", stageReached);
 		Program.Start();
+	}
+
+	/// <summary>A new start: the engine is reset and the game's lazily made singletons are made again.</summary>
+	protected static void NewPlayer()
+	{
+		Engine.Reset();
+		foreach (var (type, field) in new[] { (typeof(GameMode), "instance"), (typeof(CachedStageStats), "_instance"), (typeof(static_audiomanager), "_instance") })
+			type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 	}
 
 	/// <summary>Boots and waits until "Game" is loaded and the loading cover is gone.</summary>

@@ -45,7 +45,7 @@ public class RunTests : GameTest
 		Assert.True(first.transform.position.y > System.Math.Max(start.y, first.targetPosition.y));
 		Engine.Run(1.6f);
 		Assert.False(first.active);
-		Assert.True(first.movement.explosion.isPlaying);
+		Assert.Equal(1, first.movement.explosion.playCount);
 		Assert.Equal(first.targetPosition + first.offsetPosition, first.transform.position);
 		Assert.Contains(first.targetPosition, VertexManager.instance.vertices);
 		Do("key M");

@@ -27,21 +27,26 @@ public class SaveDataTests : GameTest
 	}
 
 	[Fact]
-	public void AStageReachedIsStillUnlockedAfterQuitAndANewStart()
+	public void AStageReachedAndTheSoundSettingAreKeptAfterQuitAndANewStart()
 	{
 		string file = Path.GetTempFileName();
+		NewPlayer();
 		PlayerPrefs.Load(file);
 		Program.Start();
 		Loaded();
 		Do("play", "wait 28");
 		Assert.Equal(2, Saved("Stage_Level_Reached"));
+		Do("sound");
 		Engine.Quit();
 
-		Engine.Reset();
+		NewPlayer();
 		PlayerPrefs.Load(file);
 		Program.Start();
 		File.Delete(file);
 		Do("stage 5");
 		Assert.Equal(2, Preview.SliderValue);
+		Assert.Equal((false, false, "Sound Off"), (static_audiomanager.getInstance.isBGMOn(), Field<bool>(static_audiomanager.getInstance, "sfxOn"), Ui.soundButton.sprite.name));
+		Do("sound");
+		Assert.Equal((true, true, "Sound On"), (static_audiomanager.getInstance.isBGMOn(), Field<bool>(static_audiomanager.getInstance, "sfxOn"), Ui.soundButton.sprite.name));
 	}
 }

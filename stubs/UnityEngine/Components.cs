@@ -37,9 +37,8 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startLifetime = 5;
-		public bool isPlaying { get; private set; }
 		public int playCount { get; private set; }
-		public void Play() { isPlaying = true; playCount++; }
+		public void Play() { playCount++; }
 		public void Clear() { }
 	}
 
@@ -52,7 +51,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Component
 	{
 		public Color color = Color.white;
-		public Sprite sprite;
 	}
 
 	public class Light : Behaviour

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object u ? this == u : o is null && this == null;
 		public override int GetHashCode() => base.GetHashCode();
 
-		public static void Destroy(Object o) => Engine.Destroy(o);
 		public static void DestroyImmediate(Object o) => Engine.Destroy(o);
 		public static void DontDestroyOnLoad(Object o) => Engine.KeepOnLoad(o);
 		public static Object FindObjectOfType(Type t) => Engine.FindObjectOfType(t);
@@ -74,9 +73,7 @@ namespace UnityEngine
 			Engine.Added(c);
 			return c;
 		}
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
 		/// <summary>Like Unity's default: this object and its children, active ones only.</summary>
 		public T[] GetComponentsInChildren<T>()
@@ -121,12 +118,10 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public virtual Transform transform => gameObject.transform;
+		public Transform transform => gameObject.transform;
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component
@@ -179,8 +174,6 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public override Transform transform => this;
-
 		public Vector3 position
 		{
 			get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }
@@ -191,7 +184,7 @@ namespace UnityEngine
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
