@@ -20,7 +20,7 @@ public class PrefabManager {
 	/// </summary>
 	public float progress {
 		get {
-			if (!stageRunning || vManager.currentIndex >= stageEnd) {
+			if (CanStartNextStage ()) {
 				return 0;
 			}
 			return (vManager.currentIndex - stageStart) / (float)(stageEnd - stageStart);

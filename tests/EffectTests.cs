@@ -38,6 +38,9 @@ public class EffectTests : GameTest
 		return output.ToString();
 	}
 
+	/// <summary>Runs that many frames and reads the value after each.</summary>
+	static float[] EachFrame(int frames, Func<float> read) => Enumerable.Range(0, frames).Select(_ => { Engine.Frame(); return read(); }).ToArray();
+
 	static float X(Component c) => ((RectTransform)c.transform).anchoredPosition.x;
 
 	[Fact]
@@ -75,7 +78,7 @@ public class EffectTests : GameTest
 	public void VerticalRandomPanningStepsByItsSpeedAndStopsAfterGameOver()
 	{
 		var panel = Put<VerticalRandomPanningLoop>();
-		float[] heights = Enumerable.Range(0, 300).Select(_ => { Engine.Frame(); return ((RectTransform)panel.transform).anchoredPosition.y; }).ToArray();
+		float[] heights = EachFrame(300, () => ((RectTransform)panel.transform).anchoredPosition.y);
 		Assert.Contains(heights, y => y != 0);
 		Assert.All(heights.Skip(1).Zip(heights, (y, before) => Math.Abs(y - before)), step => Assert.Contains(step, new[] { 0f, 0.5f, 1f }));
 		"test".DispatchGlobalEvent("EVENT_GAMEOVER");
@@ -109,12 +112,12 @@ public class EffectTests : GameTest
 		var pulse = Put<RandomFadeEffect>(r => r.GetComponent<SpriteRenderer>().color = new Color(1, 0.5f, 0.25f, 0.6f), typeof(SpriteRenderer));
 		Engine.Run(0.4f);
 		Assert.Equal(0, fade.GetComponent<SpriteRenderer>().color.a);
-		float[] faded = Enumerable.Range(0, 84).Select(_ => { Engine.Frame(); return fade.GetComponent<SpriteRenderer>().color.a; }).ToArray();
+		float[] faded = EachFrame(84, () => fade.GetComponent<SpriteRenderer>().color.a);
 		Assert.InRange(faded[35], 0.5f, 0.6f);
 		Assert.All(faded.Skip(8), a => Assert.InRange(a, 0.2f, 0.9001f));
 		Assert.InRange(faded.Max(), 0.89f, 0.9001f);
 		Assert.True(faded[83] < faded[72]);
-		float[] alphas = Enumerable.Range(0, 180).Select(_ => { Engine.Frame(); return random.GetComponent<SpriteRenderer>().color.a; }).ToArray();
+		float[] alphas = EachFrame(180, () => random.GetComponent<SpriteRenderer>().color.a);
 		Assert.All(alphas, a => Assert.InRange(a, 0.2f, 1f));
 		Assert.Contains(alphas, a => a < 0.35f);
 		Color pulsed = pulse.GetComponent<SpriteRenderer>().color;
@@ -132,7 +135,7 @@ public class EffectTests : GameTest
 		var near = Put<CameraBillboard>(b => b.transform.position = new Vector3(20, 3, 20));
 		var side = Put<CameraBillboard>(b => b.transform.position = new Vector3(-25, -2, 10));
 		var far = Put<CameraBillboard>(b => b.transform.position = new Vector3(3000, 0, 0));
-		float[] heights = Enumerable.Range(0, 120).Select(_ => { Engine.Frame(); return flicker.transform.localScale.y; }).ToArray();
+		float[] heights = EachFrame(120, () => flicker.transform.localScale.y);
 		Assert.All(heights, h => Assert.InRange(h, 1.5f, 2f));
 		Assert.Equal(1, flicker.transform.localScale.x);
 		Assert.Equal((0, 225), (near.transform.rotation.eulerAngles.x, Math.Round(near.transform.rotation.eulerAngles.y, 3)));

@@ -45,8 +45,9 @@ public class SaveDataTests : GameTest
 		File.Delete(file);
 		Do("stage 5");
 		Assert.Equal(2, Preview.SliderValue);
-		Assert.Equal((false, false, "Sound Off"), (static_audiomanager.getInstance.isBGMOn(), Field<bool>(static_audiomanager.getInstance, "sfxOn"), Ui.soundButton.sprite.name));
+		(bool, bool, string) Sound() => (static_audiomanager.getInstance.isBGMOn(), Field<bool>(static_audiomanager.getInstance, "sfxOn"), Ui.soundButton.sprite.name);
+		Assert.Equal((false, false, "Sound Off"), Sound());
 		Do("sound");
-		Assert.Equal((true, true, "Sound On"), (static_audiomanager.getInstance.isBGMOn(), Field<bool>(static_audiomanager.getInstance, "sfxOn"), Ui.soundButton.sprite.name));
+		Assert.Equal((true, true, "Sound On"), Sound());
 	}
 }
