@@ -11,8 +11,8 @@ using UnityEngine.SceneManagement;
 public class ColorTransition : MonoBehaviour 
 {
 	/// <summary>
-	/// Only IMAGE and SPRITE_RENDERER resolve a component; MATERIAL leaves it null, and Start then
-	/// disables the script.
+	/// Only IMAGE resolves a component this script colors; SPRITE_RENDERER (ColorTransitionSprite's)
+	/// and MATERIAL make Start disable the script.
 	/// </summary>
 	public enum ColorType { IMAGE, SPRITE_RENDERER, MATERIAL };
 	public enum TransitionType { LERP,  INSTANT };
@@ -38,7 +38,7 @@ public class ColorTransition : MonoBehaviour
 		GetObjectType(colorType);
 		// Turns the script off with no patterns or no matching component, so Update and the
 		// coroutines never index an empty array.
-		if(colorPatterns.Length < 1 || dComponent == null)
+		if(colorPatterns.Length < 1 || dComponent as Image == null)
 		{
 			this.enabled = false;
 			return;

@@ -33,9 +33,9 @@ public class ColorTransitionSprite : MonoBehaviour
 	void Start () 
 	{
 		GetObjectType(colorType);
-		// Turns the script off with no patterns or no matching component, so nothing indexes an
+		// Turns the script off with no patterns or no sprite renderer, so nothing indexes an
 		// empty array or touches a missing renderer.
-		if(colorPatterns.Length < 1 || dComponent == null)
+		if(colorPatterns.Length < 1 || dComponent as SpriteRenderer == null)
 		{
 			this.enabled = false;
 			return;

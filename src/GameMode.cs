@@ -40,9 +40,9 @@ public class GameMode {
 
 	/// <summary>
 	/// Stats still holding a fresh ModeStats speed count as unset and are rebuilt from
-	/// mode_difficulty, which is cast straight to an index.
+	/// mode_difficulty, minus one like the stored MODE in CheckDifficulty.
 	/// </summary>
-	public ModeStats activeModestats { get { _activeModeStats = (_activeModeStats.playerSpeed == new ModeStats().playerSpeed) ? SetMode((int)mode_difficulty) : _activeModeStats; return _activeModeStats; } }
+	public ModeStats activeModestats { get { _activeModeStats = (_activeModeStats.playerSpeed == new ModeStats().playerSpeed) ? SetMode((int)mode_difficulty - 1) : _activeModeStats; return _activeModeStats; } }
 
 	public static GameMode getInstance{
 		get{

@@ -32,10 +32,10 @@ public class IngameUiMovement
         // a third remains, so the scale ends near 1.0067.
         for (float i = 1; i > 0; i -= Time.deltaTime * 10f)
         {
-            tScale_pr = Vector3.Lerp(tScale_pr, new Vector3(1.010f, 1.010f), Time.deltaTime * SCALE);
+            tScale_pr = Vector3.Lerp(tScale_pr, new Vector3(1.010f, 1.010f, 1.010f), Time.deltaTime * SCALE);
             t_pr.localScale = tScale_pr;
 
-            tScale_ls = Vector3.Lerp(tScale_ls, new Vector3(1.010f, 1.010f), Time.deltaTime * SCALE);
+            tScale_ls = Vector3.Lerp(tScale_ls, new Vector3(1.010f, 1.010f, 1.010f), Time.deltaTime * SCALE);
             t_ls.localScale = tScale_ls;
             yield return new WaitForEndOfFrame();
         }

@@ -283,6 +283,9 @@ public class MissileLauncher : EMonoBehaviour
 	{
 		isHit = false;
 		ReLaunchMissiles();
+		// The stage's pool is built on the first frame of play, after this event; a full ticker
+		// lets StageManager's call on that frame launch the first volley from it.
+		ticker = reloadTime;
 	}
 
 	/// <summary>

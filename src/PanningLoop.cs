@@ -91,7 +91,7 @@ public class PanningLoop : EMonoBehaviour
 
 			case Direction.DIAGONAL:
 				// diagonalVector is scaled, not normalized, so its length changes the step size.
-				// The default zero vector never moves.
+				// The default zero vector makes each shimmer end at once.
 				move2D = diagonalVector * panSpeed;
 			break;
 		}
@@ -115,8 +115,8 @@ public class PanningLoop : EMonoBehaviour
 	{
 		canShimmer = false;
 		// Steps move2D every 0.01 s until the offset reaches panDistance. panSpeed 10 with
-		// panDistance 100 takes 10 steps.
-		while((initialPosition - rectTransform.anchoredPosition).magnitude < panDistance)
+		// panDistance 100 takes 10 steps; a zero step ends the shimmer at once.
+		while(move2D.magnitude > 0 && (initialPosition - rectTransform.anchoredPosition).magnitude < panDistance)
 		{		
 			rectTransform.anchoredPosition +=  move2D;
 			yield return new WaitForSeconds(0.01f);

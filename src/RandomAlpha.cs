@@ -39,7 +39,8 @@ public class RandomAlpha : MonoBehaviour
 		}
 
 		sColor = sRenderer.color;
-		targetAlpha = Random.Range(minAlphaValue, maxAlphaValue);
+		// A random end, so the alpha heads past a margin and the swing starts from any alpha.
+		targetAlpha = Random.value > 0.5f ? minAlphaValue : maxAlphaValue;
 	}
 	
 	void Update () 

@@ -212,7 +212,7 @@ public class SpriteStageManager : MonoBehaviour
             case (11):
                 if (orientation == "StagePreview")
                 {
-                    sliderHandlerArea.sizeDelta = new Vector2(258f, 20f);
+                    sliderHandlerArea.sizeDelta = new Vector2(258f, 36f);
                 }
                 else
                 {

@@ -75,7 +75,7 @@ public class TutorialManager : MonoBehaviour {
     void TutorialFinished()
     {
         tutorialDone = true;
-        SaveData.getInstance.setBoolData(isPlayed, false);
+        SaveData.getInstance.setBoolData(isPlayed, true);
     }
 
     void GameOverTriggered(EpixEvents.EventObject eventObject)

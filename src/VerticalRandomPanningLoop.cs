@@ -35,7 +35,7 @@ public class VerticalRandomPanningLoop : EMonoBehaviour
 		this.AddGlobalEventListener("EVENT_GAMEOVER", GameOverTriggered, 1);
 
 		initialPosition = rectTransform.anchoredPosition;
-		StartCoroutine(DoingShimmer());
+		StartCoroutine("DoingShimmer");
 	}
 
 	IEnumerator DoingShimmer()
@@ -51,8 +51,7 @@ public class VerticalRandomPanningLoop : EMonoBehaviour
 				rectTransform.anchoredPosition += move2D;
 				yield return new WaitForEndOfFrame();
 			}
-			// Once isMoving is false the loop ends, and setting it true again does not restart
-			// movement until the next OnEnable.
+			// Once isMoving is false the loop ends; Play starts it again.
 			yield return new WaitForSeconds(0.1f);
 		}
 	}
@@ -65,5 +64,8 @@ public class VerticalRandomPanningLoop : EMonoBehaviour
 	void PlayButtonPressedInMenu(EventObject eventobject)
 	{
 		isMoving = true;
+		// Stopped by name first, so a loop that has not ended yet does not run beside the new one.
+		StopCoroutine("DoingShimmer");
+		StartCoroutine("DoingShimmer");
 	}
 }

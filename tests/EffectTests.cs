@@ -96,10 +96,12 @@ public class EffectTests : GameTest
 		var instant = Put<ColorTransition>(c => { c.colorPatterns = new[] { red, green, blue }; c.transitionSpeed = 0.5f; c.transitionType = ColorTransition.TransitionType.INSTANT; }, typeof(Image));
 		var sprite = Put<ColorTransitionSprite>(c => { c.colorPatterns = new[] { red, blue }; c.colorType = ColorTransitionSprite.ColorType.SPRITE_RENDERER; }, typeof(SpriteRenderer));
 		var material = Put<ColorTransition>(c => { c.colorPatterns = new[] { red }; c.colorType = ColorTransition.ColorType.MATERIAL; });
-		Engine.Run(0.5f);
+		var spriteOnImageScript = Put<ColorTransition>(c => { c.colorPatterns = new[] { red }; c.colorType = ColorTransition.ColorType.SPRITE_RENDERER; }, typeof(SpriteRenderer));
+		var imageOnSpriteScript = Put<ColorTransitionSprite>(c => c.colorPatterns = new[] { red }, typeof(Image));
+		Assert.DoesNotContain("Error", Output(() => Engine.Run(0.5f)));
 		Assert.InRange(lerp.GetComponent<Image>().color.b, 0.3f, 0.7f);
 		Assert.InRange(sprite.GetComponent<SpriteRenderer>().color.r, 0.3f, 0.7f);
-		Assert.False(material.enabled);
+		Assert.False(material.enabled || spriteOnImageScript.enabled || imageOnSpriteScript.enabled);
 		Engine.Run(0.55f);
 		Assert.Equal<Color>(green, instant.GetComponent<Image>().color);
 	}
@@ -120,6 +122,10 @@ public class EffectTests : GameTest
 		float[] alphas = EachFrame(180, () => random.GetComponent<SpriteRenderer>().color.a);
 		Assert.All(alphas, a => Assert.InRange(a, 0.2f, 1f));
 		Assert.Contains(alphas, a => a < 0.35f);
+		UnityEngine.Random.InitState(1); // its first draw lies well inside the margins
+		var midway = Put<RandomAlpha>(r => { r.minAlphaValue = 0; r.maxAlphaValue = 1; r.speed = 5; r.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f); }, typeof(SpriteRenderer));
+		float[] fromMidway = EachFrame(180, () => midway.GetComponent<SpriteRenderer>().color.a);
+		Assert.True(fromMidway.Min() < 0.1f && fromMidway.Max() > 0.9f);
 		Color pulsed = pulse.GetComponent<SpriteRenderer>().color;
 		Assert.Equal(0.6f, pulsed.a);
 		Assert.Equal(pulsed.r / 2, pulsed.g, 4);

@@ -80,6 +80,8 @@ public class RuleTests : GameTest
 	[Fact]
 	public void DifficultySwitchKnowsThreeModesAndIgnoresOthers()
 	{
+		NewPlayer();
+		Assert.Equal(185, GameMode.getInstance.activeModestats.minObstacleRate);
 		GameMode mode = GameMode.getInstance;
 		SaveData.getInstance.setIntData("MODE", 3);
 		Assert.Equal("HARD_HIGH_SCORE", mode.CheckDifficulty());

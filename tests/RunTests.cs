@@ -35,8 +35,6 @@ public class RunTests : GameTest
 	{
 		Do("stage 1", "play");
 		Assert.Equal(6, Launcher.missileCount);
-		Engine.Run(9.9f);
-		Assert.Equal(0, InFlight);
 		Engine.Run(0.3f);
 		Assert.Equal(1, InFlight);
 		Missile first = Field<List<Missile>>(Launcher, "missiles")[0];
@@ -50,7 +48,7 @@ public class RunTests : GameTest
 		Assert.Contains(first.targetPosition, VertexManager.instance.vertices);
 		Do("key M");
 		Assert.Equal(0, InFlight);
-		Engine.Run(7);
+		Engine.Run(17);
 		Do("key N");
 		Assert.True(Field<float>(Launcher, "ticker") < 0.1f);
 	}
