@@ -38,9 +38,6 @@ public class EffectTests : GameTest
 		return output.ToString();
 	}
 
-	/// <summary>Runs that many frames and reads the value after each.</summary>
-	static float[] EachFrame(int frames, Func<float> read) => Enumerable.Range(0, frames).Select(_ => { Engine.Frame(); return read(); }).ToArray();
-
 	static float X(Component c) => ((RectTransform)c.transform).anchoredPosition.x;
 
 	[Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -30,6 +32,9 @@ public abstract class GameTest
 	{
 		foreach (string command in commands) Program.Run(command);
 	}
+
+	/// <summary>Runs that many frames and reads the value after each.</summary>
+	protected static float[] EachFrame(int frames, Func<float> read) => Enumerable.Range(0, frames).Select(_ => { Engine.Frame(); return read(); }).ToArray();
 
 	protected static T Field<T>(object target, string name) => (T)Scenes.Get(target, name);
 	protected static UIManager Ui => UIManager.instance;

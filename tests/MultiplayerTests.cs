@@ -32,9 +32,7 @@ public class MultiplayerTests : GameTest
 		Do("wait 1.1", "opponent speed 0", "wait 3.5", "opponent speed 25");
 		Assert.All(Roads, road => Assert.Equal(-25, road.panSpeed));
 		var firstRoad = (RectTransform)Roads[0].transform;
-		float least = 0;
-		for (float start = Time.time; Time.time < start + 3.1f; Engine.Frame()) least = System.Math.Min(least, firstRoad.anchoredPosition.x);
-		Assert.True(least < 0);
+		Assert.True(EachFrame(186, () => firstRoad.anchoredPosition.x).Min() < 0);
 		Do("rotate");
 		Assert.False(Ui.multiplayerPanel_PR.activeSelf);
 		Assert.True(Ui.multiplayerPanel_LS.activeSelf);
