@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 public class GetFogColorLigth : MonoBehaviour
 {
     private Light light;
-    public GetFogColorLigth() { }
     private void Start()
     {
         light = this.GetComponent<Light>();

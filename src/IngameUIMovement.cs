@@ -7,7 +7,6 @@ public class IngameUiMovement
     private const float RIGHT = 10f, LEFT = -10f, SCALE = 10f;
     private Transform uiGame;
     private UIManager uis;
-    public IngameUiMovement() { }
     private static IngameUiMovement _instance = null;
     public static IngameUiMovement getInstance
     {

@@ -18,11 +18,6 @@ public class Missile
 	public float ticker;
 	public bool active;
 
-	public Missile()
-	{
-
-	}
-
 	public Missile InitializeMissile(Transform t)
 	{
 		return InitializeMissile (t, Vector3.zero);
@@ -108,8 +103,7 @@ public class Missile
 		lockOnParticle.transform.position = Vector3.Slerp
 		(lockOnParticle.transform.position, targetPosition + offsetPosition, ticker / duration);
 
-		Vector3 p = MoveAlongRandomPosition (from, targetPosition + offsetPosition, ticker, height, duration);
-		transform.position = p;
+		transform.position = MoveAlongRandomPosition (from, targetPosition + offsetPosition, ticker, height, duration);
 	}
 
 	public void Explode ()
@@ -141,9 +135,7 @@ public class Missile
 		// halfway point.
 		Vector3 delta = initPos - targetPos + Vector3.up * height * duration;
 
-		Vector3 p = Vector3.Lerp (initPos + delta * (t / duration), targetPos, t / duration);
-
-		return p;
+		return Vector3.Lerp (initPos + delta * (t / duration), targetPos, t / duration);
 	}
 
 	public void RandomizeMissileOffset (float offset)

@@ -21,7 +21,7 @@ public abstract class MonoSingleton<T> : EMonoBehaviour where T : MonoSingleton<
 			if (_instance == null)
 			{
 				// If none is found, a new GameObject carrying T is created.
-				_instance = new GameObject(string.Concat("Temp Instance of ", typeof(T).ToString()), new System.Type[] { typeof(T) }).GetComponent<T>();
+				_instance = new GameObject("Temp Instance of " + typeof(T), typeof(T)).GetComponent<T>();
 			}
 			hasInstance = true;
 			return _instance;

@@ -85,7 +85,7 @@ public class RandomFadeEffect : MonoBehaviour
 		
 		// Reverses at 1 or below the current floor and picks a new floor. With floor 0.4, ticker
 		// 0.39 flips upward and clamps to at least minAlpha.
-		if (!(ticker < 1.0f) || !(ticker >= rMinTicker)) 
+		if (ticker >= 1.0f || ticker < rMinTicker) 
 		{
 			rMinTicker = Random.Range (minAlpha, maxAlpha);
 			flip *= -1;

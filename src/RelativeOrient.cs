@@ -26,7 +26,6 @@ public class RelativeOrient : MonoBehaviour
 	/// </summary>
 	void Start () 
 	{
-		Vector3 v;
 	}
 
 	void Update () 

@@ -38,7 +38,7 @@ public class RoadSpecs {
 		bool isSpeedRun = s.stageType == StageType.SPEED_RUN;
 		// Speed runs keep a fixed height of 50; otherwise stage 6 gives 175 and stage 11 and
 		// beyond give 350.
-		ri.maximumKeyVertexHeight = ((isSpeedRun)) ?  50 : Mathf.Lerp (this.minVertexHeight, this.maxVertexHeight, t);
+		ri.maximumKeyVertexHeight = isSpeedRun ? 50 : Mathf.Lerp (this.minVertexHeight, this.maxVertexHeight, t);
 		// Heights are kept symmetric around zero.
 		ri.minimumKeyVertexHeight = -ri.maximumKeyVertexHeight;
 		ri.angle = 0;

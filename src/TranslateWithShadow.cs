@@ -54,7 +54,6 @@ public class TranslateWithShadow : EMonoBehaviour
 
 	void ScaleShadow(Vector2 t)
 	{
-		var temp = (Vector3)t;
 		// Distance between model and shadow, scaled by 0.1, drives the shadow size: 5 units apart
 		// gives m = 0.5.
 		var m = (model.anchoredPosition - shadow.anchoredPosition).magnitude * 0.1f;
