@@ -81,7 +81,7 @@ public class EnvironmentColor
         };
     }
 
-    static ColorMaterials StageThriteen()
+    static ColorMaterials StageThirteen()
     {
         return new ColorMaterials
         {
@@ -318,7 +318,7 @@ public class EnvironmentColor
         SetDictionary(10, StageTen());
         SetDictionary(11, StageEleven());
         SetDictionary(12, StageTwelve());
-        SetDictionary(13, StageThriteen());
+        SetDictionary(13, StageThirteen());
         SetDictionary(14, StageFourteen());
         SetDictionary(15, StageFifteen());
     }

@@ -26,7 +26,7 @@ public class FlickeringScale : EMonoBehaviour
 	void Awake()
 	{
 		originalScale = transform.localScale;
-		scaleRegion = GetScaletype(scaleType);
+		scaleRegion = GetScaleType(scaleType);
 	}
 
 	void Update () 
@@ -39,7 +39,7 @@ public class FlickeringScale : EMonoBehaviour
 		transform.localScale = originalScale + scaleRegion * Mathf.Lerp(minScale, maxScale, Mathf.Abs(ticker));
 	}
 
-	Vector3 GetScaletype(ScaleType scaleType)
+	Vector3 GetScaleType(ScaleType scaleType)
 	{
 		Vector3 retVal = Vector3.zero;
 

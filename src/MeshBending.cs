@@ -37,9 +37,9 @@ public class MeshBending : MonoBehaviour
 	void Update () 
 	{
 		// The mesh needs at least 3 vertices, since indices 0 and 2 are written.
-		Vector3[] verticies = meshFilter.sharedMesh.vertices; //Array of vertices
+		Vector3[] vertices = meshFilter.sharedMesh.vertices; //Array of vertices
 
-		Debug.Log(verticies[0]);
+		Debug.Log(vertices[0]);
 		// Depending on whether Sin is true, we manage the Cos and Sin waves accordingly.
 		float sinAxis;
 		float cosAxis = 0;
@@ -59,13 +59,13 @@ public class MeshBending : MonoBehaviour
 		}
 
 		// Here we are going to set vertex 0 of the mesh, changing its y and z axis.
-		verticies[0] = new Vector3(verticies[0].x,  Mathf.Abs(sinAxis), cosAxis);
+		vertices[0] = new Vector3(vertices[0].x,  Mathf.Abs(sinAxis), cosAxis);
 
 		// The third vertex gets the two values swapped, with y inverted.
-		verticies[2] = new Vector3(verticies[2].x, -Mathf.Abs(cosAxis), sinAxis);
+		vertices[2] = new Vector3(vertices[2].x, -Mathf.Abs(cosAxis), sinAxis);
 
 		// Vertices must be assigned back, because the vertices property returns a copy.
-		meshFilter.sharedMesh.vertices = verticies;
+		meshFilter.sharedMesh.vertices = vertices;
 
 		// Recalculate the bounding volume of the mesh.
 		meshFilter.sharedMesh.RecalculateBounds();

@@ -9,7 +9,7 @@ public class MissileWarning : MonoBehaviour
     public float offset = 0.36f;
     private GameObject _player;
     private PlayerController _playerCtrl;
-    private Movable _playerMovalbleComp;
+    private Movable _playerMovableComp;
 
     private Vector3 lookDirection;
     private Vector3 diffX;
@@ -18,7 +18,7 @@ public class MissileWarning : MonoBehaviour
     {
         _player = GameObject.Find("Player");
         _playerCtrl = _player.GetComponent<PlayerController>();
-        _playerMovalbleComp = _playerCtrl.GetComponent<Movable>();
+        _playerMovableComp = _playerCtrl.GetComponent<Movable>();
     }
 
     /// <summary>
@@ -40,9 +40,9 @@ public class MissileWarning : MonoBehaviour
             // FIXEDPOS picks the previous vertex. Both segments use the player's ratio, so the
             // arrow sits on the trailing segment and points toward the current one.
             Vector3 tmpPos_A = Vector3.Lerp(VertexManager.instance.vertices[VertexManager.instance.currentIndex + FIXEDPOS], VertexManager.instance.vertices[VertexManager.instance.currentIndex + FIXEDPOS + 1],
-                                            _playerMovalbleComp.GetRatioVertexIndex());
+                                            _playerMovableComp.GetRatioVertexIndex());
             Vector3 tmpPos_B = Vector3.Lerp(VertexManager.instance.vertices[VertexManager.instance.currentIndex], VertexManager.instance.vertices[VertexManager.instance.currentIndex + 1],
-                                            _playerMovalbleComp.GetRatioVertexIndex());
+                                            _playerMovableComp.GetRatioVertexIndex());
             transform.position = tmpPos_A;
             lookDirection = tmpPos_B - tmpPos_A;
             Quaternion rotation = Quaternion.LookRotation(lookDirection);

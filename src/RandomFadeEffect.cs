@@ -99,14 +99,15 @@ public class RandomFadeEffect : MonoBehaviour
 		}
 	}
 
-	private float i = 0.0f;
+	private float spinTime = 0.0f;
 	private void LateUpdate()
 	{
-		// i is total scaled time, so each frame's spin of i * rotationSpeed degrees keeps growing.
-		i += Time.deltaTime;
+		// spinTime is total scaled time, so each frame's spin of spinTime * rotationSpeed degrees
+		// keeps growing.
+		spinTime += Time.deltaTime;
 		if (isRotating && Time.timeScale > 0.0f) 
 		{
-			cachedTransform.Rotate (0, 0, i * rotationSpeed);
+			cachedTransform.Rotate (0, 0, spinTime * rotationSpeed);
 		}
 	}
 }

@@ -45,7 +45,7 @@ public class SpriteStageManager : MonoBehaviour
         SaveData.getInstance.addIntData(STAGE_LEVEL_REACHED, 1);
         sliderValue = SaveData.getInstance.getIntData(STAGE_LEVEL_REACHED);
         this.AddGlobalEventListener("EVENT_CHECKPOINT", CheckPoint, 1);
-        this.AddGlobalEventListener("EVENT_HIT", HitOrSomething, 1);
+        this.AddGlobalEventListener("EVENT_HIT", CharacterHit, 1);
     }
 
 
@@ -79,7 +79,7 @@ public class SpriteStageManager : MonoBehaviour
     {
         sliderValue++;
     }
-    void HitOrSomething(EventObject eventObject)
+    void CharacterHit(EventObject eventObject)
     {
         // After a hit the selection follows the stage the manager reports rather than counting
         // checkpoints.

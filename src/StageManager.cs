@@ -113,9 +113,9 @@ public class StageManager : Utilities.EMonoBehaviour {
 		if (MultiplayerController.instance.isActive)
 			return;
 
-		int STAGE_LEVEL_VALUE = SaveData.getInstance.getIntData (STAGE_LEVEL_REACHED);
+		int levelReached = SaveData.getInstance.getIntData (STAGE_LEVEL_REACHED);
 		// Only raises the saved value, up to STAGE_INFINITE.
-		if (_csn > STAGE_LEVEL_VALUE && _csn <= STAGE_INFINITE) {
+		if (_csn > levelReached && _csn <= STAGE_INFINITE) {
 			SaveData.getInstance.setIntData (STAGE_LEVEL_REACHED, _csn);
 		}
 	}
