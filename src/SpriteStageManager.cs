@@ -16,10 +16,10 @@ public class SpriteStageManager : MonoBehaviour
     [SerializeField] private Image frontLight;
     [SerializeField] private Image rightObject;
     [SerializeField] private Image leftObject;
-    [SerializeField] private Sprite[] stageSetTextures = new Sprite[16];
-    [SerializeField] private Sprite[] frontLightTextures = new Sprite[16];
-    [SerializeField] private Sprite[] rightObjectTextures = new Sprite[16];
-    [SerializeField] private Sprite[] leftObjectTextures = new Sprite[16];
+    [SerializeField] private Sprite[] stageSetTextures = new Sprite[STAGE_COUNT];
+    [SerializeField] private Sprite[] frontLightTextures = new Sprite[STAGE_COUNT];
+    [SerializeField] private Sprite[] rightObjectTextures = new Sprite[STAGE_COUNT];
+    [SerializeField] private Sprite[] leftObjectTextures = new Sprite[STAGE_COUNT];
     [SerializeField] private Slider stageSlider;
     [SerializeField] private RectTransform sliderHandlerArea;
     [SerializeField] private Image endlessText;
