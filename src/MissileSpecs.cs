@@ -55,14 +55,14 @@ public class MissileSpecs  {
 		return stageNumber - index;
 	}
 
-	private int ComputeMissileCount(int stageNumber){
+	private int ComputeMissileCount(int d){
 		// Result lies between 5 and 17.
-		return Mathf.Clamp(stageNumber, 0, 12) + 5;
+		return Mathf.Clamp(d, 0, 12) + 5;
 	}
 
-	private float ComputeMissileInterval(int stageNumber){
+	private float ComputeMissileInterval(int d){
 		// Difficulty 0 gives 4, clamped to 2; 3 gives 1; 11 gives 0.33, clamped to 0.35.
-		return Mathf.Clamp(20/((stageNumber+1) * 5f), 0.35f, 2);
+		return Mathf.Clamp(20/((d+1) * 5f), 0.35f, 2);
 	}
 
 	private float ComputeLockOnDelay(int d){
