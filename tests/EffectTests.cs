@@ -15,18 +15,11 @@ public class EffectTests : GameTest
 		T effect = null;
 		Engine.Build(() =>
 		{
-			var go = new GameObject(typeof(T).Name, others.Prepend(typeof(RectTransform)).Append(typeof(T)).ToArray());
+			var go = Scenes.Ui(typeof(T).Name, null, others.Append(typeof(T)).ToArray());
 			effect = go.GetComponent<T>();
 			set?.Invoke(effect);
 		});
 		return effect;
-	}
-
-	static GameObject Child(Component parent, string name, params Type[] types)
-	{
-		var go = new GameObject(name, types.Prepend(typeof(RectTransform)).ToArray());
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static string Output(Action run)
@@ -62,8 +55,8 @@ public class EffectTests : GameTest
 		var shadowed = Put<TranslateWithShadow>(t =>
 		{
 			t.range = 0.2f; t.speed = 2;
-			t.model = (RectTransform)Child(t, "Model").transform;
-			t.shadow = (RectTransform)Child(t, "Shadow").transform;
+			t.model = (RectTransform)Scenes.Ui("Model", t.gameObject).transform;
+			t.shadow = (RectTransform)Scenes.Ui("Shadow", t.gameObject).transform;
 		});
 		Engine.Run(0.5f);
 		Assert.NotEqual(0, shadowed.model.anchoredPosition.x);
@@ -145,7 +138,7 @@ public class EffectTests : GameTest
 		Assert.Equal(90 + Math.Atan2(10, 25) * 180 / Math.PI, side.transform.rotation.eulerAngles.y, 3);
 		Assert.Equal(Vector3.zero, far.transform.rotation.eulerAngles);
 
-		var electric = Put<ElectricPan>(e => { e.travelHeight = 10; e.travelSpeed = 4; e.delayTime = 1; Child(e, "ElectricParticle"); });
+		var electric = Put<ElectricPan>(e => { e.travelHeight = 10; e.travelSpeed = 4; e.delayTime = 1; Scenes.Ui("ElectricParticle", e.gameObject); });
 		Transform particle = electric.transform.FindChild("ElectricParticle");
 		Engine.Run(0.125f);
 		Assert.InRange(particle.position.y, 4, 6);
@@ -174,8 +167,8 @@ public class EffectTests : GameTest
 		Do("stage 2");
 		var rotation = Put<RandomInitRotation>(r => r.maxXrotation = r.maxYrotation = r.maxZrotation = 30);
 		Assert.Equal(Vector3.zero, rotation.transform.rotation.eulerAngles);
-		var children = Put<SetActiveChildIndex>(s => { for (int i = 0; i < 3; i++) Child(s, "Variant " + i); });
-		var background = Put<BackgroundChanger>(s => { for (int i = 0; i < 3; i++) Child(s, "Variant " + i); });
+		var children = Put<SetActiveChildIndex>(s => { for (int i = 0; i < 3; i++) Scenes.Ui("Variant " + i, s.gameObject); });
+		var background = Put<BackgroundChanger>(s => { for (int i = 0; i < 3; i++) Scenes.Ui("Variant " + i, s.gameObject); });
 		Assert.Equal(new[] { false, true, false }, Enumerable.Range(0, 3).Select(i => children.transform.GetChild(i).gameObject.activeSelf));
 		Assert.True(background.transform.GetChild(1).gameObject.activeSelf);
 		float yaw = background.transform.eulerAngles.y;
